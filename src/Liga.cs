@@ -153,9 +153,6 @@ public class Liga : MonoBehaviour
             imagenGanador3.sprite = Japon;
             imagenGanador4.sprite = Brasil;
         }
-        // These two lines overwrite slots 3 and 4 assigned above for every chosen team.
-        imagen3.sprite = Alemania;
-        imagen4.sprite = Dinamarca;
         // A count of 4 means the final: the final panel replaces the bracket and the count is
         // reset to 0.
         if(numPartidos == 4)

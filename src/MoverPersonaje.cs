@@ -77,7 +77,7 @@ public class MoverPersonaje : MonoBehaviour
         // "jugador" is this player's possession and "jugador1" the teammate's, both written by the
         // player classes.
         posesion = PlayerPrefs.GetInt("jugador");
-        pelotaAdversario = PlayerPrefs.GetInt("juagorCercano");
+        pelotaAdversario = PlayerPrefs.GetInt("jugadorCercano");
         otroJugador = PlayerPrefs.GetInt("jugador1");
         // The teammate has the ball, so this player runs by NavMesh to the right-side attack
         // position at speed 1.

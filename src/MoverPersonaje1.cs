@@ -74,7 +74,7 @@ public class MoverPersonaje1 : MonoBehaviour
         player = transform.rotation;
        
        
-        pelotaAdversario = PlayerPrefs.GetInt("juagorCercano");
+        pelotaAdversario = PlayerPrefs.GetInt("jugadorCercano");
         // The other player has the ball, so this one runs by NavMesh to the left attack spot at
         // speed 1.
         if (otroJugador == 1 && posesion == 0)

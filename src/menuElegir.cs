@@ -50,6 +50,7 @@ public class menuElegir : MonoBehaviour
     public void EligeAjustes()
     {
         canvasMenuPrincipal.SetActive(false);
+        canvasAjustes.SetActive(true);
     }
     /// <summary>
     /// Alternates sound off and on with each press: an odd press mutes, an even press restores.

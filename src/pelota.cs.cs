@@ -98,10 +98,8 @@ public class pelota : MonoBehaviour {
 
     }
     void Update() {
-        // This saves the value from the previous frame, because equipoVictoria is recomputed only
-        // below. A tie counts as team 2.
-        PlayerPrefs.SetInt("equipoVictoria", equipoVictoria);
-        if (contadorMarcadorPlayer > contadorMarcadorContrario)
+        // The player's goals against the CPU's ("puntcpu"). A tie counts as team 2.
+        if (contadorMarcadorPlayer > MarContrario)
         {
             equipoVictoria = 1;
         }
@@ -109,6 +107,7 @@ public class pelota : MonoBehaviour {
         {
             equipoVictoria = 2;
         }
+        PlayerPrefs.SetInt("equipoVictoria", equipoVictoria);
         // Re-read every frame so a serving team written by another script takes effect here.
         EquipoQueSaca = PlayerPrefs.GetInt("equipoSaca");
         // Keeps the ball from passing z = -8.12 on that side.

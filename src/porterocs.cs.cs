@@ -67,14 +67,14 @@ public class portero : MonoBehaviour {
             }
             if(posesion == true)
             {
-                // The opponent keeper throws out on its own after holding the ball. Tiempo only
-                // accumulates while it holds the ball.
+                // The opponent keeper throws out on its own after holding the ball 3 seconds. Tiempo
+                // only accumulates while it holds the ball, and starts again for the next catch.
                 Tiempo += 1 * Time.deltaTime;
                 if (Tiempo > 3)
                 {
                     parada = false;
                     sacar = true;
-                
+                    Tiempo = 0;
                 }
             }
            
@@ -140,9 +140,8 @@ public class portero : MonoBehaviour {
 
         distanciaBalonX = balon.transform.position.x - transform.position.x;
         distanciaBalonZ = balon.transform.position.z - transform.position.z;
-        // The X offset has no lower bound, so any ball on the negative-X side within ±0.5 in Z
-        // sets parada.
-        if (distanciaBalonX < 0.7 && distanciaBalonZ < 0.5f && distanciaBalonZ > -0.5f)
+        // Only a ball right in front of the keeper, within ±0.7 in X and ±0.5 in Z, sets parada.
+        if (distanciaBalonX < 0.7 && distanciaBalonX > -0.7f && distanciaBalonZ < 0.5f && distanciaBalonZ > -0.5f)
         {
             parada = true;
         }
