@@ -122,7 +122,6 @@ public static class Escenas
             NavMeshAgent agente = cuerpo.AddComponent<NavMeshAgent>();
             agente.enabled = false;
             Poner(jugadores[i], "jugador1", cuerpo);
-            Poner(jugadores[i], "jugador2", i == 0 ? jugadorB : jugadorA);
             Poner(jugadores[i], "pelota", balon);
             Poner(jugadores[i], "pase", animador);
             Poner(jugadores[i], "aroPosesion", aro);

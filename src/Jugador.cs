@@ -110,9 +110,11 @@ public class Jugador : MonoBehaviour
         {
             PlayerPrefs.SetInt("jugador", 0);
         }
-        // jugador2 is only set after this player has had the ball once, and it is needed from the
-        // first frame.
-        posicion = jugador2.transform.position - pelota.transform.position; //diferencia de poscion entre el jugador en posesión y el que pasa la pelota
+        // jugador2 is only set once this player has had the ball; the pass needs it only after that.
+        if (jugador2 != null)
+        {
+            posicion = jugador2.transform.position - pelota.transform.position; //diferencia de poscion entre el jugador en posesión y el que pasa la pelota
+        }
 
         // Each frame the ball moves a fifth of the remaining gap (velocidad 5). For example, a
         // 10-unit gap becomes 8, then 6.4, shrinking geometrically rather than arriving at a fixed
@@ -120,9 +122,8 @@ public class Jugador : MonoBehaviour
         posicion2 = posicion / velocidad;
         if(pulsaPasar == true)
         {
-            // Translate uses the ball's local space by default, so this matches world space only
-            // while the ball is unrotated.
-            pelota.transform.Translate(posicion2);
+            // In world space: the ball may have turned while rolling.
+            pelota.transform.Translate(posicion2, Space.World);
               
         }
         

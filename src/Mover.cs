@@ -11,9 +11,8 @@ public class Mover : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Moves straight up or down at speed units per second; smoothDeltaTime evens out
-        // frame-time spikes.
-        transform.Translate(MovingDirection * Time.smoothDeltaTime * speed);
+        // Moves straight up or down at speed units per second, one fixed step at a time.
+        transform.Translate(MovingDirection * Time.fixedDeltaTime * speed);
         // Reverses above 3 and below 0.5, so the platform bounces between those heights.
         if (transform.position.y > 3f)
         {

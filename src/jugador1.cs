@@ -87,8 +87,11 @@ public class Jugador1 : MonoBehaviour
         }
 
 
-        // jugador2 is unassigned until this player has held the ball.
-        posicion = jugador2.transform.position - pelota.transform.position;//diferencia de poscion entre el jugador en posesión y el que pasa la pelota
+        // jugador2 is unassigned until this player has held the ball; the pass needs it only after that.
+        if (jugador2 != null)
+        {
+            posicion = jugador2.transform.position - pelota.transform.position;//diferencia de poscion entre el jugador en posesión y el que pasa la pelota
+        }
 
         // Closes one fifth of the remaining distance per frame. For example, 5 units becomes 4,
         // then 3.2, so the speed depends on frame rate.
@@ -98,7 +101,7 @@ public class Jugador1 : MonoBehaviour
             
             // Counts how long the pass has been running; it is never reset here.
             tiempo = tiempo + 1 * Time.deltaTime;
-            pelota.transform.Translate(posicion2);
+            pelota.transform.Translate(posicion2, Space.World);
                 
 
         }

@@ -185,7 +185,8 @@ public class pelota : MonoBehaviour {
     }
     public void OnTriggerEnter(Collider InfoAcceso) {
 
-        if (InfoAcceso.tag == "porteriaContrario") {
+        // A goal counts once: a ball coming back into a goal before the reload adds nothing.
+        if (InfoAcceso.tag == "porteriaContrario" && cambiaEscena == false) {
             EquipoQueSaca = 2;
             PlayerPrefs.SetInt("equipoSaca", EquipoQueSaca);
             contadorMarcadorPlayer = contadorMarcadorPlayer + 1;
@@ -194,7 +195,7 @@ public class pelota : MonoBehaviour {
             
         }
 
-        if (InfoAcceso.tag == "porteria") {
+        if (InfoAcceso.tag == "porteria" && cambiaEscena == false) {
             tocaPorteria = true;
             // Adds to the score last read from "puntcpu", so one goal raises the stored score by
             // exactly one.

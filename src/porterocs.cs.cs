@@ -105,14 +105,14 @@ public class portero : MonoBehaviour {
             jugadorElegido = jugador2;
         }
         // The ball moves 1/30 of the keeper-to-player vector each frame. For a player 15 units
-        // away, that is 0.5 units per frame. Translate works in the ball's local space.
+        // away, that is 0.5 units per frame, in world space whatever the ball's turn.
         direccionSaque = jugadorElegido.transform.position - transform.position;
         direccionSaque = direccionSaque / 30;
         if (sacar == true)
         {
            
 
-            balon.transform.Translate(direccionSaque);
+            balon.transform.Translate(direccionSaque, Space.World);
             posesion = false;   
         }
         if(posesion == true)

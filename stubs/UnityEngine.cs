@@ -70,8 +70,10 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, smoothDeltaTime;
+        public static float deltaTime, fixedDeltaTime = 0.02f;
     }
+
+    public enum Space { World, Self }
 
     public static class PlayerPrefs
     {
@@ -125,8 +127,9 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
         public Vector3 right => rotation * Vector3.right;
-        /// <summary>Moves in the object's own axes, as the engine does by default.</summary>
-        public void Translate(Vector3 translation) => position = position + rotation * translation;
+        /// <summary>Moves in the object's own axes, as the engine does by default, or in the world's.</summary>
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
+            position = position + (relativeTo == Space.World ? translation : rotation * translation);
     }
 
     public class Animator : Behaviour
@@ -167,29 +170,31 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static double fixedTimeLeft;
 
         /// <summary>Empties the scene, PlayerPrefs and the joystick: a clean start.</summary>
         public static void Reset()
         {
             objects.Clear();
             touching.Clear();
+            fixedTimeLeft = 0;
             PlayerPrefs.DeleteAll();
             SceneManager.pending = null;
             CnControls.CnInputManager.joystick = new Vector2(0, 0);
         }
 
-        /// <summary>Runs one frame of the given length in seconds.</summary>
+        /// <summary>
+        /// Runs one frame of the given length in seconds: Start and Update once, and FixedUpdate once
+        /// for each fixed step of Time.fixedDeltaTime that the frame completes.
+        /// </summary>
         public static void Frame(float seconds)
         {
-            Time.deltaTime = Time.smoothDeltaTime = seconds;
-            foreach (string step in new[] { "Start", "Update", "FixedUpdate" })
-                foreach (GameObject o in objects.ToArray())
-                    foreach (Component c in o.components.ToArray())
-                    {
-                        if (!o.activeSelf || c is Behaviour b && !b.enabled || (step == "Start") == c.started) continue;
-                        c.started = true;
-                        Call(c, step);
-                    }
+            Time.deltaTime = seconds;
+            Pass("Start");
+            Pass("Update");
+            Time.deltaTime = Time.fixedDeltaTime;
+            for (fixedTimeLeft += seconds; fixedTimeLeft >= Time.fixedDeltaTime - 1e-6; fixedTimeLeft -= Time.fixedDeltaTime)
+                Pass("FixedUpdate");
 
             List<Collider> colliders = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -208,6 +213,17 @@ namespace UnityEngine
                 touching.Clear();
                 SceneManager.builders[scene]();
             }
+        }
+
+        static void Pass(string step)
+        {
+            foreach (GameObject o in objects.ToArray())
+                foreach (Component c in o.components.ToArray())
+                {
+                    if (!o.activeSelf || c is Behaviour b && !b.enabled || (step == "Start") == c.started) continue;
+                    c.started = true;
+                    Call(c, step);
+                }
         }
 
         static void Touch(Collider a, Collider b, string message)

@@ -167,6 +167,9 @@ public class MenuTests : Escena
     {
         Cargar("menu");
         Transform plataforma = O("plataforma").transform;
+        // At speed 1 it rises a unit a second, whatever the frame rate.
+        for (int i = 0; i < 30; i++) Engine.Frame(1 / 30f);
+        Cerca(1.5f, plataforma.position.y);
         float minimo = 10, maximo = 0;
         for (int i = 0; i < 8 * 60; i++)
         {

@@ -50,21 +50,32 @@ public class PartidoTests : Escena
         Frames(1);
         C<Jugador>("Jugador").Tirar();
         Frames(1);
-        O("pelota").transform.position = new Vector3(17.5f, 0, 3);
-        Frames(2);
-        Assert.Equal(1, PlayerPrefs.GetInt("puntcpu"));
-        Assert.Equal(1, PlayerPrefs.GetInt("equipoSaca"));
-        O("pelota").transform.position = new Vector3(-18.4f, 0, 3);
-        Frames(2);
+        // The ball coming back into the goal before the reload doesn't count the goal again.
+        void Gol(float x)
+        {
+            foreach (float donde in new[] { x, x * 0.8f, x })
+            {
+                O("pelota").transform.position = new Vector3(donde, 0, 3);
+                Frames(2);
+            }
+        }
+        Gol(-18.4f);
         Assert.Equal(1, PlayerPrefs.GetInt("puntuacionPlayer"));
         Assert.Equal(2, PlayerPrefs.GetInt("equipoSaca"));
         Assert.Equal("1", C<Text>("marcadorPlayer").text);
-        Assert.Equal("1", C<Text>("marcadorContrario").text);
-
+        Assert.Equal("0", C<Text>("marcadorContrario").text);
         Esperar(2.8f);
         Assert.Single(cargadas);
         Esperar(0.2f);
         Assert.Equal(2, cargadas.Count);
+
+        O("porterocontrario").SetActive(false);
+        Frames(1);
+        Gol(17.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("puntcpu"));
+        Assert.Equal(1, PlayerPrefs.GetInt("equipoSaca"));
+        Esperar(3);
+        Assert.Equal(3, cargadas.Count);
         Frames(1);
         Assert.Equal("1", C<Text>("marcadorPlayer").text);
         Assert.Equal("1", C<Text>("marcadorContrario").text);
@@ -129,14 +140,22 @@ public class PartidoTests : Escena
         Frames(1);
         Assert.Equal(a.transform.position, balon.position);
 
-        C<Jugador>("Jugador").Pasarpelota(O("sonidoPase"));
-        Assert.True(O("sonidoPase").activeSelf);
-        float hueco = Vector3.Distance(b.transform.position, balon.position);
-        Frames(1);
-        Cerca(hueco * 0.8f, Vector3.Distance(b.transform.position, balon.position));
-        Esperar(0.5f);
+        // Passes there and back and there again, the ball turned round as it is after rolling.
+        for (int pase = 0; pase < 3; pase++)
+        {
+            GameObject desde = pase % 2 == 0 ? a : b, hacia = pase % 2 == 0 ? b : a;
+            balon.rotation = Quaternion.LookRotation(new Vector3(1, 0, pase), Vector3.up);
+            O("sonidoPase").SetActive(false);
+            if (desde == a) C<Jugador>("Jugador").Pasarpelota(O("sonidoPase"));
+            else C<Jugador1>("Jugador1").Pasarpelota(O("sonidoPase"));
+            Assert.True(O("sonidoPase").activeSelf);
+            Vector3 antes = balon.position;
+            Frames(1);
+            Cerca(0.8f * Vector3.Distance(hacia.transform.position, antes), Vector3.Distance(hacia.transform.position, balon.position));
+            Esperar(0.5f);
+            Assert.Equal(("equipo", "jugador"), (desde.name, hacia.name));
+        }
         Assert.Equal(1, PlayerPrefs.GetInt("jugador1"));
-        Assert.Equal(("equipo", "jugador"), (a.name, b.name));
         Assert.True(O("aroJugador1").activeSelf);
 
         b.GetComponent<Jugador1>().Tirar();
@@ -232,6 +251,8 @@ public class PartidoTests : Escena
         Assert.Equal(1, PlayerPrefs.GetInt("posesionPortero"));
         Assert.True(C<Animator>("portero").GetBool("parada"));
 
+        // The throw goes to the nearer player even with the ball turned round.
+        O("pelota").transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0), Vector3.up);
         propio.Sacar();
         bool manos = false;
         for (int i = 0; i < 60; i++)
@@ -277,7 +298,7 @@ public class PartidoTests : Escena
     {
         PlayerPrefs.SetInt("equipoSaca", 2);
         Partido();
-        Frames(1);
+        Frames(2);
         Assert.InRange(Posicion("camara2").x, -7.9f, -0.01f);
         Esperar(2.5f);
         Assert.Equal(new Vector3(-8, 10, -15), Posicion("camara2"));
