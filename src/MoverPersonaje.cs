@@ -137,7 +137,6 @@ public class MoverPersonaje : MonoBehaviour
 
 
                 }
-                var trans = Vector3.zero;
             }
             // If both cameras were active, this second block would overwrite the first's input.
             if (camara2.activeSelf == true)
@@ -153,7 +152,6 @@ public class MoverPersonaje : MonoBehaviour
 
 
                 }
-                var trans = Vector3.zero;
 
             }
 

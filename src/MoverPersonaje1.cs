@@ -116,7 +116,6 @@ public class MoverPersonaje1 : MonoBehaviour
 
 
                 }
-                var trans = Vector3.zero;
 
             }
             if (camara2.activeSelf == true)
@@ -132,7 +131,6 @@ public class MoverPersonaje1 : MonoBehaviour
 
 
                 }
-                var trans = Vector3.zero;
 
             }
             if (horizontal != 0 || vertical != 0)
